@@ -1,0 +1,4 @@
+using Xunit;
+
+// AdProvider is a process-wide singleton over process-wide native state.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
