@@ -87,14 +87,14 @@ namespace Tizen.AdLib
                 Debug.Log("response code 2");
                 myInterstitialListener.OnAdLoadFailed(pgResponse.handle, pgResponse.error);
             }
-            else if (pgResponse.responsecode == ((int)PluginResponseType.AD_CLICKED))
-            {
-                Debug.Log("response code 3");
-                myInterstitialListener.OnAdOpened(pgResponse.handle);
-            }
-            else if(pgResponse.responsecode == ((int)PluginResponseType.AD_OPENED))
+            else if (pgResponse.responsecode == ((int)PluginResponseType.AD_OPENED))
             {
                 Debug.Log("response code 4");
+                myInterstitialListener.OnAdOpened(pgResponse.handle);
+            }
+            else if(pgResponse.responsecode == ((int)PluginResponseType.AD_CLOSED))
+            {
+                Debug.Log("response code 5");
                 myInterstitialListener.OnAdClosed(pgResponse.handle);
             }
         }
