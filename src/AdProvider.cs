@@ -198,16 +198,15 @@ namespace Tizen.AdLib
             {
                 //Deinitialize the adlib
                 Debug.Log("Deinit called from App");
-                // Listeners are cleared before the native shutdown.
+                // Listeners are cleared before the native shutdown; the map stays for a later
+                // InitAdlib.
                 banneradListeners.Clear();
-                banneradListeners = null;
                 return Plugin_deinitadlib();
             }
             catch (Exception e)
             {
                 Debug.LogError(e.Message);
-                // An exception from the clear or from the native call is reported as an internal
-                // error.
+                // An exception from the native call is reported as an internal error.
                 return ErrorType.ADLIB_AD_INTERNAL_ERROR;
             }
         }
