@@ -300,7 +300,8 @@ namespace Tizen.AdLib
 
         /// <summary>
         /// Each banner handle must be registered only once. A second Add with the same handle
-        /// throws ArgumentException, and this method has no try block to catch it.
+        /// throws ArgumentException, and this method has no try block to catch it. A registration
+        /// that native code refuses is taken out of the map again, so it can be retried.
         /// </summary>
         public ErrorType SetBannerAdListener(IntPtr handle,BannerAdListener appListener)
         {
@@ -317,7 +318,10 @@ namespace Tizen.AdLib
             myPluginRequest.CallbackResponse = new Ad_PluginResponse();
 
             //Register the BannerAd listener
-            return Plugin_banner_ad_setListener(handle, ref myPluginRequest);
+            ErrorType result = Plugin_banner_ad_setListener(handle, ref myPluginRequest);
+            if (result != ErrorType.ADLIB_AD_NO_ERROR)
+                banneradListeners.Remove(handle);
+            return result;
         }
         /// <summary>
         /// On success, adhandle is the native handle used by every other banner call. If an
