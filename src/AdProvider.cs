@@ -348,7 +348,7 @@ namespace Tizen.AdLib
             catch (Exception e)
             {
                 Debug.LogError(e.Message);
-                adhandle = new IntPtr(0);
+                adhandle = IntPtr.Zero;
                 return ErrorType.ADLIB_AD_INTERNAL_ERROR;
             }
         }
